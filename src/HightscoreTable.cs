@@ -71,7 +71,7 @@ namespace Blood_West_Tom_Revenge
 
         public void Open()
         {
-            con = new MySqlConnection("Server=203.0.113.10;Database=DB_NAME;User Id=DB_USER;Password=DB_PASSWORD;charset=utf8");
+            con = new MySqlConnection(Environment.GetEnvironmentVariable("HIGHSCORES_DB") ?? "Server=203.0.113.10;Database=DB_NAME;User Id=DB_USER;Password=DB_PASSWORD;charset=utf8");
 
             try
             {
@@ -315,7 +315,7 @@ namespace Blood_West_Tom_Revenge
         {
             bool send = false;
 
-            con = new MySqlConnection("Server=203.0.113.10;Database=DB_NAME;User Id=DB_USER;Password=DB_PASSWORD;charset=utf8");
+            con = new MySqlConnection(Environment.GetEnvironmentVariable("HIGHSCORES_DB") ?? "Server=203.0.113.10;Database=DB_NAME;User Id=DB_USER;Password=DB_PASSWORD;charset=utf8");
 
             con.Open();
 
