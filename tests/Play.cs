@@ -110,9 +110,10 @@ namespace Tests
             Release();
         }
 
+        // The upper part: the revolver can stand over the lower part of a spawn point.
         public static void Tap(Rectangle at)
         {
-            Tap(at.Center.X, at.Center.Y);
+            Tap(at.Center.X, at.Y + at.Height / 4);
         }
 
         // Back to the main menu, as a finished game leaves it.
