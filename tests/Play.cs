@@ -81,13 +81,14 @@ namespace Tests
             });
         }
 
-        // Frames until the condition holds, or fails after the seconds of game time.
+        // Frames until the condition holds, or fails after the seconds of game time (the game's
+        // own threads get a third of that in real time).
         public static void Until(Func<bool> condition, int seconds = 10)
         {
             for (int i = 0; i < seconds * 10 && !condition(); i++)
             {
                 Frames(1, 100);
-                Thread.Sleep(10);
+                Thread.Sleep(30);
             }
             Assert.True(condition());
         }

@@ -1,0 +1,127 @@
+using System;
+using System.Linq;
+using Blood_West_Tom_Revenge;
+using MySql.Data.MySqlClient;
+using Xunit;
+using static Tests.Play;
+
+namespace Tests
+{
+    // Against the MariaDB that HIGHSCORES_DB names (.ci/run starts it).
+    public class HighscoreTests
+    {
+        static readonly string server = Environment.GetEnvironmentVariable("HIGHSCORES_DB");
+
+        static object Sql(string sql, string player = null, int scores = 0)
+        {
+            using var connection = new MySqlConnection(server);
+            connection.Open();
+            var command = new MySqlCommand(sql, connection);
+            command.Parameters.AddWithValue("@player", player);
+            command.Parameters.AddWithValue("@scores", scores);
+            return command.ExecuteScalar();
+        }
+
+        static string NewName()
+        {
+            return "T" + Random.Shared.Next(100000000);
+        }
+
+        static void Wait()
+        {
+            Until(() => !Game1.showloading, 300);
+        }
+
+        static void OpenTable(int tabX)
+        {
+            Menu();
+            Tap(670, 55);
+            Assert.True(Game.inthehightscores);
+            Wait();
+            Tap(tabX, 130);
+            Wait();
+        }
+
+        [Fact]
+        public void ATabLoadsItsTopTenHighestFirst()
+        {
+            Sql("DELETE FROM survival");
+            for (int i = 0; i < 12; i++)
+                Sql("INSERT INTO survival(playername, scores) VALUES(@player, @scores)", "p" + i, i * 7 % 12 * 10);
+            OpenTable(420);
+            HightscoreTable table = Game.hightscoretable;
+            Assert.Equal("survival", HightscoreTable.ChosenTable);
+            Assert.Equal(10, table.rows);
+            Assert.Equal(new[] { 110, 100, 90, 80, 70, 60, 50, 40, 30, 20 }, table.maxscores);
+            Assert.Equal("p5", table.name2[0]);
+            Tap(270, 410);
+            Assert.False(Game.inthehightscores);
+        }
+
+        [Fact]
+        public void RefreshSendsTheRecordAsANewRowThenAsAnUpdate()
+        {
+            string name = NewName();
+            OpenTable(585);
+            GameSettings.playername = name;
+            Game1.hightscorestory = 30;
+            Tap(557, 410);
+            Wait();
+            Assert.Equal(30, Convert.ToInt32(Sql("SELECT scores FROM story WHERE playername = @player", name)));
+
+            Game1.hightscorestory = 45;
+            Tap(557, 410);
+            Wait();
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM story WHERE playername = @player", name));
+            Assert.Equal(45, Convert.ToInt32(Sql("SELECT scores FROM story WHERE playername = @player", name)));
+
+            GameSettings.playername = "Player";
+            Tap(557, 410);
+            Wait();
+            Assert.Equal("Enter the name of the player in the settings!", HightscoreTable.DataBaseMsg2);
+        }
+
+        static void SendName(string name)
+        {
+            Menu();
+            Tap(400, 360);
+            Tap(400, 233);
+            TextBox.nameedit = name;
+            Tap(740, 367);
+            Tap(400, 100);
+            Wait();
+        }
+
+        [Fact]
+        public void OkAddsANewNameAndRefusesATakenOne()
+        {
+            string name = NewName();
+            SendName(name);
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM users WHERE playername = @player", name));
+            Assert.Equal("Name successfully add!", HightscoreTable.DataBaseMsg3);
+            Assert.Equal(name, Settings.GetSettings().PlayerName);
+            Until(() => !GameKeyboard.showthekeyboard, 2);
+
+            SendName(name);
+            Assert.Equal("This player name is exist!", HightscoreTable.DataBaseMsg2);
+            Assert.True(GameKeyboard.showthekeyboard);
+            Tap(740, 435);
+        }
+
+        [Fact]
+        public void WithoutAServerTheTableSaysSo()
+        {
+            Environment.SetEnvironmentVariable("HIGHSCORES_DB", "Server=127.0.0.1;Port=9;Database=game;User Id=game;Password=game;charset=utf8");
+            try
+            {
+                OpenTable(250);
+                Assert.Equal("No connection with server!", HightscoreTable.DataBaseMsg2);
+                Assert.Empty(Game.hightscoretable.maxscores);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HIGHSCORES_DB", server);
+            }
+        }
+    }
+}
