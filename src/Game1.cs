@@ -1246,6 +1246,8 @@ namespace Blood_West_Tom_Revenge
                 Story.enemiesleft = 10;
                 Enemy.millisecondsPerFrame = 300;
                 killhostage = false;
+                // A hostage left from this story must not be hit in the next game.
+                Hostage.alive = false;
                 killboss = false;
             }
 

@@ -125,6 +125,12 @@ namespace Tests
             Assert.True(Game1.killhostage);
             Tap(400, 240);
             Assert.True(Game.inthemenu);
+
+            // His place is only ground in the next game.
+            Start(StandardX);
+            Enemy.alive = false;
+            Tap(Hostage.destinationRectangle);
+            Assert.False(Game1.killhostage);
         }
     }
 }
