@@ -542,7 +542,7 @@ namespace Blood_West_Tom_Revenge
                             {
                                 // A hostage hit before firstattack counts like an enemy. A hit
                                 // after firstattack ends the run through killhostage.
-                                if (Hostage.firstattack)
+                                if (!Hostage.firstattack)
                                 {
                                     Hostage.alive = false;
                                     score++;
@@ -552,7 +552,7 @@ namespace Blood_West_Tom_Revenge
                                     }
                                 }
                                 //Тронули заложника
-                                if (!Hostage.firstattack)
+                                if (Hostage.firstattack)
                                 {
                                     killhostage = true;
                                 }

@@ -104,25 +104,18 @@ namespace Tests
         }
 
         [Fact]
-        public void TheHostagesBanditShotBeforeHisFirstShotIsAKillAfterItTheCitizenDies()
+        public void AHitOnTheHostageBeforeHerBanditsFirstShotLosesAfterItKillsHim()
         {
+            // Until his first shot she stands in front of him.
             StartStory();
             Enemy.alive = false;
             Story.enemiesleft = 12;
             Story.hostagespawn = true;
             Frames(2);
             Tap(Hostage.destinationRectangle);
-            Assert.False(Hostage.alive);
-            Assert.Equal(11, Story.enemiesleft);
-            Assert.Equal(1, Game1.score);
-
-            Story.enemiesleft = 5;
-            Story.hostagespawn = true;
-            Game1.lifes = 2;
-            Frames(2);
-            Until(() => !Hostage.firstattack, 4);
-            Tap(Hostage.destinationRectangle);
             Assert.True(Game1.killhostage);
+            Assert.True(Hostage.alive);
+            Assert.Equal(12, Story.enemiesleft);
             Tap(400, 240);
             Assert.True(Game.inthemenu);
 
@@ -131,6 +124,20 @@ namespace Tests
             Enemy.alive = false;
             Tap(Hostage.destinationRectangle);
             Assert.False(Game1.killhostage);
+
+            // His shot pushes her aside: a hit kills him and counts.
+            StartStory();
+            Enemy.alive = false;
+            Story.enemiesleft = 5;
+            Story.hostagespawn = true;
+            Game1.lifes = 2;
+            Frames(2);
+            Until(() => !Hostage.firstattack, 4);
+            Tap(Hostage.destinationRectangle);
+            Assert.False(Hostage.alive);
+            Assert.False(Game1.killhostage);
+            Assert.Equal(4, Story.enemiesleft);
+            Assert.Equal(1, Game1.score);
         }
     }
 }
