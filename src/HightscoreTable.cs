@@ -418,7 +418,7 @@ namespace Blood_West_Tom_Revenge
 
         public void WriteHightscores(string tablename, bool firstzapis)
         {
-            if (GameSettings.playername != "" && GameSettings.playername != "EMPTY" && GameSettings.playername != "PLAYER" && GameSettings.playername != "ИГРОК"
+            if (!string.IsNullOrEmpty(GameSettings.playername) && GameSettings.playername != "EMPTY" && GameSettings.playername != "PLAYER" && GameSettings.playername != "ИГРОК"
                 && GameSettings.playername != " " && GameSettings.playername != "Игрок" && GameSettings.playername != "Player")
             {
                 Open();

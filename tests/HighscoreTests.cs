@@ -75,10 +75,14 @@ namespace Tests
             Assert.Equal(1L, Sql("SELECT COUNT(*) FROM story WHERE playername = @player", name));
             Assert.Equal(45, Convert.ToInt32(Sql("SELECT scores FROM story WHERE playername = @player", name)));
 
-            GameSettings.playername = "Player";
+            // A fresh start's settings have no PlayerName.
+            GameSettings.playername = new Settings().PlayerName;
+            long rows = (long)Sql("SELECT COUNT(*) FROM story");
             Tap(557, 410);
             Wait();
             Assert.Equal("Enter the name of the player in the settings!", HightscoreTable.DataBaseMsg2);
+            Assert.Equal("", Game.hightscoretable.DataBaseInfo);
+            Assert.Equal(rows, Sql("SELECT COUNT(*) FROM story"));
         }
 
         static void SendName(string name)
