@@ -152,10 +152,11 @@ namespace Blood_West_Tom_Revenge
             graphics.SupportedOrientations = DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight;
             graphics.PreferMultiSampling = true;
 
-            //Проверка на локаль Русская(ru,be,ua,kz,sr) или нет (en, etc...)
+            //Проверка на локаль Русская(ru,be,ua,uk,kz,kk,sr) или нет (en, etc...)
             string checklocale = Java.Util.Locale.Default.ToString();
             checklocale = checklocale.Substring(0, 2);
-            if (checklocale.Equals("ru") || checklocale.Equals("be") || checklocale.Equals("ua") || checklocale.Equals("sr") || checklocale.Equals("kz"))
+            if (checklocale.Equals("ru") || checklocale.Equals("be") || checklocale.Equals("ua") || checklocale.Equals("sr") || checklocale.Equals("kz")
+                || checklocale.Equals("uk") || checklocale.Equals("kk"))
             {
                 Language = "ru";
                 //Tексты на экране
@@ -653,6 +654,8 @@ namespace Blood_West_Tom_Revenge
                         if (touch.Position.X > 300 && touch.Position.X < 520 && touch.Position.Y > 300 && touch.Position.Y < 330)
                         {
                             inthegamemode = true;
+                            // The same tap must not pick a mode on the screen it opens.
+                            continue;
                         }
                         //Кнопка настройки
                         else if (touch.Position.X > 300 && touch.Position.X < 520 && touch.Position.Y > 345 && touch.Position.Y < 375)

@@ -153,8 +153,9 @@ namespace Blood_West_Tom_Revenge
                         }
 
                         // The change is truncated to whole pixels, so very slow drags of under a
-                        // pixel per frame do not move the slider.
-                        int delta_x = (int)(pos.X - prevpos.X);
+                        // pixel per frame do not move the slider. A new press starts a drag where
+                        // it lands.
+                        int delta_x = location.State == TouchLocationState.Pressed ? 0 : (int)(pos.X - prevpos.X);
 
                         // A move that would leave 303–503 is rejected entirely rather than
                         // clamped. A fast drag near an end can therefore stop short of 0 or 100.
@@ -246,7 +247,9 @@ namespace Blood_West_Tom_Revenge
                         HightscoreTable.DataBaseMsg3 = "";
                        
                     }
-                    else if (GameKeyboard.showthekeyboard)
+                    // A key acts once per press; a finger resting on it is reported as Moved
+                    // every frame.
+                    else if (GameKeyboard.showthekeyboard && location.State == TouchLocationState.Pressed)
                     {
 
                         // Cancel button: hides the keyboard and throws away the name being edited.

@@ -184,13 +184,18 @@ namespace Blood_West_Tom_Revenge
                         maxscores.Add(item);
                     }
                     
+                    // Each player takes the first free place with their score, so tied players
+                    // keep their own names.
+                    bool[] named = new bool[maxscores.Count];
                     for (int i = 0; i < scores.Count; i++)
                     {
                         for (int k = 0; k < maxscores.Count; k++)
                         {
-                            if (scores[i] == maxscores[k])
+                            if (scores[i] == maxscores[k] && !named[k])
                             {
                                 name2[k] = name[i];
+                                named[k] = true;
+                                break;
                             }
                         }
                     }
@@ -264,6 +269,9 @@ namespace Blood_West_Tom_Revenge
                         y += 1;
                     }
 
+                    // From here rows counts the users, not the shown top list, so that list is not
+                    // drawn until a table is loaded again.
+                    tableloaded = false;
                     rows = y;
                 }
                 catch (MySqlException)
@@ -282,6 +290,8 @@ namespace Blood_West_Tom_Revenge
                     }
                     Game1.showloading = false;
                     Close();
+                    // The name was not checked, so it is not added.
+                    return;
                 }
 
                 if (matches)
@@ -315,9 +325,8 @@ namespace Blood_West_Tom_Revenge
         {
             bool send = false;
 
-            con = new MySqlConnection(Environment.GetEnvironmentVariable("HIGHSCORES_DB") ?? "Server=203.0.113.10;Database=DB_NAME;User Id=DB_USER;Password=DB_PASSWORD;charset=utf8");
-
-            con.Open();
+            // Open reports a server that can no longer be reached.
+            Open();
 
             if (con.State == System.Data.ConnectionState.Open)
             {
@@ -363,6 +372,7 @@ namespace Blood_West_Tom_Revenge
                     Game1._settings.Save();
                     GameKeyboard.SuccessClose();
                 }
+                Close();
             }
             Game1.showloading = false;
         }
@@ -375,6 +385,7 @@ namespace Blood_West_Tom_Revenge
             if (con.State == System.Data.ConnectionState.Open)
             {
                 bool matches = true;
+                bool loaded = false;
 
                 try
                 {
@@ -390,6 +401,7 @@ namespace Blood_West_Tom_Revenge
                             matches = false;
                         }
                     }
+                    loaded = true;
                 }
                 catch (MySqlException)
                 {
@@ -410,7 +422,13 @@ namespace Blood_West_Tom_Revenge
                 }
                 finally
                 {
-                    WriteHightscores(tablename, matches);
+                    // The reader's connection closes before the write opens its own, and a table
+                    // that could not be read is not written to, so no second row is added.
+                    Close();
+                    if (loaded)
+                    {
+                        WriteHightscores(tablename, matches);
+                    }
                 }
             }
             Game1.showloading = false;
@@ -425,6 +443,7 @@ namespace Blood_West_Tom_Revenge
 
                 if (con.State == System.Data.ConnectionState.Open)
                 {
+                    bool send = false;
                     try
                     {
                         if (firstzapis)
@@ -467,6 +486,7 @@ namespace Blood_West_Tom_Revenge
 
                             comm.ExecuteNonQuery();
                         }
+                        send = true;
                     }
                     catch (MySqlException)
                     {
@@ -487,13 +507,14 @@ namespace Blood_West_Tom_Revenge
                     }
                     finally
                     {
-                        if (Game1.Language == "ru")
+                        // Only a record that was stored is reported as added.
+                        if (send && Game1.Language == "ru")
                         {
                             DataBaseMsg3 = "";
                             DataBaseMsg2 = "";
                             DataBaseInfo = "Ваш рекорд был добавлен.";
                         }
-                        else if (Game1.Language == "en")
+                        else if (send && Game1.Language == "en")
                         {
                             DataBaseMsg3 = "";
                             DataBaseMsg2 = "";

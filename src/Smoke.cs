@@ -54,13 +54,15 @@ namespace Blood_West_Tom_Revenge
                 if (timeSinceLastFrame > millisecondsPerFrame)
                 {
                     timeSinceLastFrame -= millisecondsPerFrame;
-                    if (currentSmoke < totalSmokes)
+                    // The sheet has totalSmokes columns, 0 to totalSmokes - 1.
+                    if (currentSmoke < totalSmokes - 1)
                         currentSmoke++;
                     currentFrames++;
 
                     timeSinceLastFrame = 0;
 
-                    if (currentFrames <= totalSmokes)
+                    // The smoke fades a step after each full cycle of totalSmokes frames.
+                    if (currentFrames >= totalSmokes)
                     {
                         currentFrames = 0;
                         AlphaTime -= 0.1f;

@@ -180,7 +180,7 @@ namespace Blood_West_Tom_Revenge
                     i = 0;
                 }
                 // The bandit starts attacking only while the train's X is between 250 and 300;
-                // once set, banditattack stays true.
+                // once set, banditattack stays true until the train has left.
                 if (Story.trainposition.X > 250 && Story.trainposition.X < 300)
                 {
                     banditattack = true;
@@ -190,6 +190,8 @@ namespace Blood_West_Tom_Revenge
                 if (Story.trainposition.X <= -600)
                 {
                     traingo = false;
+                    // The bandit leaves with the train and shoots no more.
+                    banditattack = false;
                     if (boxleft == 0)
                     {
                         // This setup runs only the first time chap2 turns on; the player is left

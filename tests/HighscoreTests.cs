@@ -11,6 +11,7 @@ namespace Tests
     public class HighscoreTests
     {
         static readonly string server = Environment.GetEnvironmentVariable("HIGHSCORES_DB");
+        const string noServer = "Server=127.0.0.1;Port=9;Database=game;User Id=game;Password=game;charset=utf8";
 
         static object Sql(string sql, string player = null, int scores = 0)
         {
@@ -48,12 +49,15 @@ namespace Tests
             Sql("DELETE FROM survival");
             for (int i = 0; i < 12; i++)
                 Sql("INSERT INTO survival(playername, scores) VALUES(@player, @scores)", "p" + i, i * 7 % 12 * 10);
+            Sql("INSERT INTO survival(playername, scores) VALUES(@player, @scores)", "q", 110);
             OpenTable(420);
             HightscoreTable table = Game.hightscoretable;
             Assert.Equal("survival", HightscoreTable.ChosenTable);
             Assert.Equal(10, table.rows);
-            Assert.Equal(new[] { 110, 100, 90, 80, 70, 60, 50, 40, 30, 20 }, table.maxscores);
+            Assert.Equal(new[] { 110, 110, 100, 90, 80, 70, 60, 50, 40, 30 }, table.maxscores);
+            // A tie keeps both names.
             Assert.Equal("p5", table.name2[0]);
+            Assert.Equal("q", table.name2[1]);
             Tap(270, 410);
             Assert.False(Game.inthehightscores);
         }
@@ -93,7 +97,6 @@ namespace Tests
             TextBox.nameedit = name;
             Tap(740, 367);
             Tap(400, 100);
-            Wait();
         }
 
         [Fact]
@@ -101,21 +104,53 @@ namespace Tests
         {
             string name = NewName();
             SendName(name);
+            Wait();
             Assert.Equal(1L, Sql("SELECT COUNT(*) FROM users WHERE playername = @player", name));
             Assert.Equal("Name successfully add!", HightscoreTable.DataBaseMsg3);
             Assert.Equal(name, Settings.GetSettings().PlayerName);
             Until(() => !GameKeyboard.showthekeyboard, 2);
 
             SendName(name);
+            Wait();
             Assert.Equal("This player name is exist!", HightscoreTable.DataBaseMsg2);
             Assert.True(GameKeyboard.showthekeyboard);
             Tap(740, 435);
+
+            // After a top list is loaded, the check of a new name waits on the users table, and the
+            // server is gone before the insert: a message says so, and the list's screen, drawn
+            // before its reload starts, does not run to the user count.
+            for (int i = 0; i < 11; i++)
+                Sql("INSERT IGNORE INTO users VALUES(@player)", "u" + i);
+            OpenTable(420);
+            string late = NewName();
+            using (var locker = new MySqlConnection(server))
+            {
+                locker.Open();
+                new MySqlCommand("LOCK TABLES users WRITE", locker).ExecuteNonQuery();
+                SendName(late);
+                Until(() => (long)Sql("SELECT COUNT(*) FROM information_schema.PROCESSLIST WHERE STATE = 'Waiting for table metadata lock'") > 0);
+                Environment.SetEnvironmentVariable("HIGHSCORES_DB", noServer);
+                new MySqlCommand("UNLOCK TABLES", locker).ExecuteNonQuery();
+            }
+            try
+            {
+                Until(() => HightscoreTable.DataBaseMsg2 == "No connection with server!");
+                Assert.Equal(0L, Sql("SELECT COUNT(*) FROM users WHERE playername = @player", late));
+                Tap(740, 435);
+                Menu();
+                Game.inthehightscores = true;
+                Frames();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HIGHSCORES_DB", server);
+            }
         }
 
         [Fact]
         public void WithoutAServerTheTableSaysSo()
         {
-            Environment.SetEnvironmentVariable("HIGHSCORES_DB", "Server=127.0.0.1;Port=9;Database=game;User Id=game;Password=game;charset=utf8");
+            Environment.SetEnvironmentVariable("HIGHSCORES_DB", noServer);
             try
             {
                 OpenTable(250);

@@ -54,6 +54,9 @@ namespace Tests
             Press(new Point(351, 347));
             Release();
             Assert.Equal(20, GameSettings.music);
+            // A new press starts where it lands, not from where the last touch was.
+            Tap(345, 347);
+            Assert.Equal(20, GameSettings.music);
 
             Tap(464, 290);
             Assert.Equal(new Color(156, 0, 255, 0), GameSettings.color);
@@ -97,6 +100,12 @@ namespace Tests
             Assert.Equal("1QЙ- Z", TextBox.nameedit);
             Key(740, 307);
             Assert.Equal("1QЙ- ", TextBox.nameedit);
+            // A key held down types once.
+            Press(new Point(92, 307));
+            Frames(10, 100);
+            Release();
+            Frames(1, 400);
+            Assert.Equal("1QЙ- 1", TextBox.nameedit);
 
             TextBox.nameedit = new string('A', 20);
             Key(92, 307);

@@ -16,15 +16,15 @@ namespace Tests
         }
 
         // The last enemy shot, the train comes; the boxes on screen are shot, all but the first
-        // boxesLeft, reloading when the cylinder is empty (its bandit stays out of it).
-        static void RideTheTrain(int boxesLeft)
+        // boxesLeft, reloading when the cylinder is empty (its bandit stays out of it, or shoots).
+        static void RideTheTrain(int boxesLeft, bool banditShoots = false)
         {
             Story.enemiesleft = 1;
             Until(() => Enemy.alive, 4);
             Tap(Enemy.destinationRectangle);
             Frames();
             Assert.True(Story.traingo);
-            Story.banditalive = false;
+            Story.banditalive = banditShoots;
             while (Story.traingo)
             {
                 BoxTrain box = Story.theboxes.Skip(boxesLeft).FirstOrDefault(b => b.Boxalive && b.destinationRectangle.X > 0 && b.destinationRectangle.Right < 800);
@@ -63,9 +63,17 @@ namespace Tests
         public void ABoxLeftOnTheTrainLosesTheStory()
         {
             StartStory();
-            RideTheTrain(1);
+            Game1.lifes = 9;
+            RideTheTrain(1, true);
             Assert.True(Story.lose);
             Assert.False(Story.chap2);
+            // Each puff of smoke is drawn from its one row of frames.
+            Assert.All(Game.story.smokes, smoke => Assert.Equal(0, smoke.sourceRectangle.Y));
+            // The bandit, not shot, shot during the ride and left with the train.
+            int lifes = Game1.lifes;
+            Assert.True(lifes < 9);
+            Frames(50, 100);
+            Assert.Equal(lifes, Game1.lifes);
             Tap(400, 240);
             Tap(400, 240);
             Assert.True(Game.inthemenu);
