@@ -87,11 +87,11 @@ namespace Blood_West_Tom_Revenge
 
         public void Draw(SpriteBatch spriteBatch)
         {
-            int width = enemytex.Width / 8;
+            int width = enemytex.Width / totalFrames;
             int height = enemytex.Height;
             // The sheet is one row of eight frames, so row is 0 for frames 0 to 7.
-            int row = (int)((float)currentFrame / (float)8);
-            int column = currentFrame % 8;
+            int row = currentFrame / totalFrames;
+            int column = currentFrame % totalFrames;
             if (alive)
             {
                 sourceRectangle = new Rectangle(width * column, height * row, width, height);

@@ -174,14 +174,14 @@ namespace Blood_West_Tom_Revenge
         public void Draw(SpriteBatch spriteBatch, Vector2 location)
         {
             int width = bandittexture.Width / Columns;
-            int columns = bandittexture.Height / Rows;
+            int height = bandittexture.Height / Rows;
 
-            int row = (int)((float)currentFrame / (float)Columns);
+            int row = currentFrame / Columns;
             int column = currentFrame % Columns;
             if (alive)
             {
-                sourceRectangle = new Rectangle(width * column, columns * row, width, columns);
-                destinationRectangle = new Rectangle((int)location.X, (int)location.Y, width, columns);
+                sourceRectangle = new Rectangle(width * column, height * row, width, height);
+                destinationRectangle = new Rectangle((int)location.X, (int)location.Y, width, height);
                 spriteBatch.Draw(bandittexture, destinationRectangle, sourceRectangle, Color.White);
 
                 if(firstattack)

@@ -61,12 +61,12 @@ namespace Blood_West_Tom_Revenge
         public void Draw(SpriteBatch spriteBatch)
         {
             int width = baraban.Width / Columns;
-            int columns = baraban.Height / Rows;
+            int height = baraban.Height / Rows;
 
-            int row = (int)((float)currentFrame / (float)Columns);
+            int row = currentFrame / Columns;
             int column = currentFrame % Columns;
-            sourceRectangle = new Rectangle(width * column, columns * row, width, columns);
-            destinationRectangle = new Rectangle(682, 392, width, columns);
+            sourceRectangle = new Rectangle(width * column, height * row, width, height);
+            destinationRectangle = new Rectangle(682, 392, width, height);
             spriteBatch.Draw(baraban, destinationRectangle, sourceRectangle, Color.White);
         }
     }

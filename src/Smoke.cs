@@ -74,12 +74,12 @@ namespace Blood_West_Tom_Revenge
         public void Draw(SpriteBatch spriteBatch)
         {
             int width = smoke.Width / Columns;
-            int columns = smoke.Height / Rows;
+            int height = smoke.Height / Rows;
 
-            int row = (int)((float)currentSmoke / (float)Columns);
+            int row = currentSmoke / Columns;
             int column = currentSmoke % Columns;
-            sourceRectangle = new Rectangle(width * column, columns * row, width, columns);
-            destinationRectangle = new Rectangle((int)smokeposition.X, (int)smokeposition.Y, width, columns);
+            sourceRectangle = new Rectangle(width * column, height * row, width, height);
+            destinationRectangle = new Rectangle((int)smokeposition.X, (int)smokeposition.Y, width, height);
             spriteBatch.Draw(smoke, destinationRectangle, sourceRectangle, Color.White * AlphaTime);
         }
     }

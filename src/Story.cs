@@ -301,7 +301,7 @@ namespace Blood_West_Tom_Revenge
                     // the texture width, picked by currentFrame2.
                     int width = bandittex.Width / Columns2;
                     int height = bandittex.Height / Rows2;
-                    int row = (int)((float)currentFrame2 / (float)Columns2);
+                    int row = currentFrame2 / Columns2;
                     int column = currentFrame2 % Columns2;
 
                     sourceRectangle = new Rectangle(width * column, height * row, width, height);
