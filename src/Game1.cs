@@ -295,9 +295,7 @@ namespace Blood_West_Tom_Revenge
             };
 
 
-            Random rnd2 = new Random();
-            // rnd2 is created but the second spawn index is drawn from rnd1 as well. That keeps it
-            // in 0..4, which matches the five entries in spawnpoints2.
+            // The index is 0..4, which matches the five entries in spawnpoints2.
             randspawn2 = rnd1.Next(0, 5);
 
             hearth = new Hearth(Content, "Hearth", 1);
@@ -1277,15 +1275,15 @@ namespace Blood_West_Tom_Revenge
         {
             // Settings store volumes as whole percentages. Example: 75 becomes 0.75, the 0..1
             // range a SoundEffectInstance expects.
-            windsounds.Volume = (float)GameSettings.music/100f;
-            diedsound.Volume = (float)GameSettings.sound/100f;
-            injuredsound.Volume = (float)GameSettings.sound/100f;
-            Enemy.shotsound.Volume = (float)GameSettings.sound/100f;
-            Enemy.shotsound.Volume = (float)GameSettings.sound/100f;
-            Revolver.misfire.Volume = (float)GameSettings.sound/100f;
-            Revolver.reload.Volume = (float)GameSettings.sound/100f;
-            Box.boxdestroysound.Volume = (float)GameSettings.sound/100f;
-            laughsound.Volume = (float)GameSettings.sound/100f;
+            windsounds.Volume = GameSettings.music/100f;
+            diedsound.Volume = GameSettings.sound/100f;
+            injuredsound.Volume = GameSettings.sound/100f;
+            Enemy.shotsound.Volume = GameSettings.sound/100f;
+            Enemy.shotsound.Volume = GameSettings.sound/100f;
+            Revolver.misfire.Volume = GameSettings.sound/100f;
+            Revolver.reload.Volume = GameSettings.sound/100f;
+            Box.boxdestroysound.Volume = GameSettings.sound/100f;
+            laughsound.Volume = GameSettings.sound/100f;
             colorHUD = GameSettings.color;
         }
 

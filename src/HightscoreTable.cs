@@ -62,7 +62,7 @@ namespace Blood_West_Tom_Revenge
                 for (int i = 0; i < rows; i++)
                 {
                     spriteBatch.DrawString(Game1.font2, (i + 1).ToString(), new Vector2(210, 190 + 20 * i), Color.White);
-                    spriteBatch.DrawString(Game1.font2, name2[i].ToString(), new Vector2(335, 190 + 20 * i), Color.White);
+                    spriteBatch.DrawString(Game1.font2, name2[i], new Vector2(335, 190 + 20 * i), Color.White);
                     spriteBatch.DrawString(Game1.font2, maxscores[i].ToString(), new Vector2(500, 190 + 20 * i), Color.White);
                 }
             if (ChosenTable != "")

@@ -42,12 +42,8 @@ namespace Blood_West_Tom_Revenge
             Columns = columns;
             currentFrame = 0;
             totalFrames = Rows * Columns;
-            SoundEffect missfiles; 
-            missfiles = content.Load<SoundEffect>("Misfire");
-            SoundEffect reloading;
-            reloading = content.Load<SoundEffect>("Reload");
-            misfire = missfiles.CreateInstance();
-            reload = reloading.CreateInstance();
+            misfire = content.Load<SoundEffect>("Misfire").CreateInstance();
+            reload = content.Load<SoundEffect>("Reload").CreateInstance();
         }
 
 

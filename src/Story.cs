@@ -335,11 +335,11 @@ namespace Blood_West_Tom_Revenge
                 }
                 if (chap1 == true && traingo == true)
                 {
-                    spriteBatch.DrawString(Game1.font, Game1.strmission1.ToString(), new Vector2(450, 40), GameSettings.color);
+                    spriteBatch.DrawString(Game1.font, Game1.strmission1, new Vector2(450, 40), GameSettings.color);
                 }
                 if (chap2 == true && Boss.alive == true)
                 {
-                    spriteBatch.DrawString(Game1.font, Game1.strmission2.ToString(), new Vector2(450, 40), GameSettings.color);
+                    spriteBatch.DrawString(Game1.font, Game1.strmission2, new Vector2(450, 40), GameSettings.color);
                 }
             }
 
