@@ -31,12 +31,12 @@ namespace Blood_West_Tom_Revenge
 
         public ContentManager MyContent;
 
-        public bool fl1;
-        public bool fl2;
-        public bool fl3;
-        public bool fl4;
-        public bool fl5;
-        public bool fl6;
+        public bool wave1spawned;
+        public bool wave2spawned;
+        public bool wave3spawned;
+        public bool wave4spawned;
+        public bool wave5spawned;
+        public bool wave6spawned;
 
         public static bool win = false;
 
@@ -96,7 +96,7 @@ namespace Blood_West_Tom_Revenge
                     // Each wave fires when timeleft is exactly at its value, and its flag stops it
                     // from running again during that same second. Next(0, 4) gives 0 to 3 enemies,
                     // so a wave can be empty. Spawn points are picked from six and can repeat.
-                    if (timeleft == 275 && fl1 == false)
+                    if (timeleft == 275 && wave1spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -105,9 +105,9 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl1 = true;
+                        wave1spawned = true;
                     }
-                    if (timeleft == 225 && fl2 == false)
+                    if (timeleft == 225 && wave2spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -116,9 +116,9 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl2 = true;
+                        wave2spawned = true;
                     }
-                    if (timeleft == 185 && fl3 == false)
+                    if (timeleft == 185 && wave3spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -127,9 +127,9 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl3 = true;
+                        wave3spawned = true;
                     }
-                    if (timeleft == 125 && fl4 == false)
+                    if (timeleft == 125 && wave4spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -138,9 +138,9 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl4 = true;
+                        wave4spawned = true;
                     }
-                    if (timeleft == 75 && fl5 == false)
+                    if (timeleft == 75 && wave5spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -149,9 +149,9 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl5 = true;
+                        wave5spawned = true;
                     }
-                    if (timeleft == 25 && fl6 == false)
+                    if (timeleft == 25 && wave6spawned == false)
                     {
                         Random random = new Random();
                         int randens = random.Next(0, 4);
@@ -160,7 +160,7 @@ namespace Blood_West_Tom_Revenge
                             int randsp = random.Next(0, 6);
                             enemies.Add(new EnemySurvive(MyContent, spawnpoints[randsp]));
                         }
-                        fl6 = true;
+                        wave6spawned = true;
                     }
                     // Enemy speed settings change at set times: they become faster at 250 and
                     // again at 150. The same value is written on every update during that second.
