@@ -381,7 +381,7 @@ namespace Blood_West_Tom_Revenge
             {
                 if (touch.State == TouchLocationState.Pressed)
                 {
-                    Vector2 ToutchPos = touch.Position;
+                    Vector2 touchPos = touch.Position;
                     // Any tap after a fatal event turns it into died. The restart and record
                     // saving further down in the same pass then handle the end of the run.
                     if (killhostage)
@@ -416,35 +416,35 @@ namespace Blood_West_Tom_Revenge
                     if (!inthemenu && !died) 
                     {
                         //Перезарядка
-                        if (Revolver.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)))
+                        if (Revolver.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)))
                         {
                             // A tap on the revolver with an empty reserve does nothing and plays
                             // no sound.
-                            if (Revolver.maxbullets > 0)
+                            if (Revolver.reservebullets > 0)
                             {
                                 Revolver.reload.Play();
                                 // This is the number of empty chambers out of the 5 the cylinder
                                 // holds. Example: with 2 rounds loaded, 3 are needed. If the
                                 // reserve is 10 it drops to 7 and bullet becomes 5. If the reserve
                                 // is 1, bullet becomes 3 and the reserve becomes 0.
-                                int buttle = 5 - bullet;
-                                if (Revolver.maxbullets >= (buttle))
+                                int needed = 5 - bullet;
+                                if (Revolver.reservebullets >= needed)
                                 {
-                                    Revolver.maxbullets -= buttle;
+                                    Revolver.reservebullets -= needed;
                                     bullet = 5;
                                 }
-                                else if (Revolver.maxbullets < (buttle))
+                                else if (Revolver.reservebullets < needed)
                                 {
-                                    bullet += Revolver.maxbullets;
-                                    Revolver.maxbullets = 0;
+                                    bullet += Revolver.reservebullets;
+                                    Revolver.reservebullets = 0;
                                 }
                             }
 
                         }
                         //Прием бонусов
-                        else if (Box.destinationRectangle2.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Box.ammoalive)
+                        else if (Box.destinationRectangle2.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Box.ammoalive)
                         {
-                            Revolver.maxbullets += Box.ammobullets;
+                            Revolver.reservebullets += Box.ammobullets;
 
                             Box.ammoalive = false;
                             // Random.Next(3, 6) returns 3..5. This shared value becomes the
@@ -455,7 +455,7 @@ namespace Blood_West_Tom_Revenge
                             //времени ожидания для спавна еще одного прищика
                             Box.WaitTime(randtimespawn);
                         }
-                        else if (Box.destinationRectangle3.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Box.lifealive)
+                        else if (Box.destinationRectangle3.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Box.lifealive)
                         {
                             lifes += Box.lifeget;
 
@@ -466,7 +466,7 @@ namespace Blood_West_Tom_Revenge
                             //времени ожидания для спавна еще одного прищика
                             Box.WaitTime(randtimespawn);
                         }
-                        else if (Box.destinationRectangle4.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Box.bananalive)
+                        else if (Box.destinationRectangle4.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Box.bananalive)
                         {
                             score += Box.bananscore;
 
@@ -477,9 +477,9 @@ namespace Blood_West_Tom_Revenge
                             //времени ожидания для спавна еще одного прищика
                             Box.WaitTime(randtimespawn);
                         }
-                        else if (Box.destinationRectangle5.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Box.smallammoalive)
+                        else if (Box.destinationRectangle5.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Box.smallammoalive)
                         {
-                            Revolver.maxbullets += Box.smallammobullets;
+                            Revolver.reservebullets += Box.smallammobullets;
 
                             Box.smallammoalive = false;
                             randtimespawn = new Random().Next(3, 6);
@@ -489,7 +489,7 @@ namespace Blood_West_Tom_Revenge
                             Box.WaitTime(randtimespawn);
                         }
                         //Ваш выстрел
-                        else if (bullet > 0 && !Revolver.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)))
+                        else if (bullet > 0 && !Revolver.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)))
                         {
                             // One tap fires a single bullet, but it is tested against every target
                             // below, so a single shot can hit overlapping targets together.
@@ -497,7 +497,7 @@ namespace Blood_West_Tom_Revenge
                             bullet--;
 
                             //Прием пули
-                            if (Enemy.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Enemy.alive)
+                            if (Enemy.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Enemy.alive)
                             {
                                 Enemy.alive = false;
                                 score++;
@@ -528,7 +528,7 @@ namespace Blood_West_Tom_Revenge
                             {
                                 survival.enemies.ForEach((x) =>
                                 {
-                                    if (x.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && x.alive)
+                                    if (x.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && x.alive)
                                     {
                                         x.alive = false;
                                         score++; 
@@ -537,7 +537,7 @@ namespace Blood_West_Tom_Revenge
                             }
                             
                             //Попал по заложнику
-                            if (Hostage.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Hostage.alive)
+                            if (Hostage.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Hostage.alive)
                             {
                                 // A hostage hit before firstattack counts like an enemy. A hit
                                 // after firstattack ends the run through killhostage.
@@ -559,14 +559,14 @@ namespace Blood_West_Tom_Revenge
 
                             //Попал по бандосу, бандосы - это не враги. их можно убивать, но не нужно. 
                             //Они - внезапность, их можно использовать как укрытие или как оболочку для бонуса.
-                            if (Story.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Story.banditalive)
+                            if (Story.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Story.banditalive)
                             {
                                 Story.banditalive = false;
                                 score++;
                             }
 
                             //Попали по ящику
-                            if (Box.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Box.Boxalive)
+                            if (Box.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Box.Boxalive)
                             {
                                 Box.BoxdestroyAnim = true;
                                 Box.boxdestroysound.Play();
@@ -575,7 +575,7 @@ namespace Blood_West_Tom_Revenge
                             {
                                 foreach (var trainbox in Story.theboxes)
                                 {
-                                    if (trainbox.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && trainbox.Boxalive)
+                                    if (trainbox.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && trainbox.Boxalive)
                                     {
                                         trainbox.BoxdestroyAnim = true;
                                         Box.boxdestroysound.Play();
@@ -584,7 +584,7 @@ namespace Blood_West_Tom_Revenge
                             }
 
                             //Попали по боссу
-                            if(Boss.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)) && Boss.alive){
+                            if(Boss.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)) && Boss.alive){
                                 Boss.alive = false;
                                 //Игрок выстрелил в босса ровно когда началась дула, игрок победил
                                 if (Boss.startduel)
@@ -600,7 +600,7 @@ namespace Blood_West_Tom_Revenge
                                 }
                             }
                         }
-                        else if (bullet == 0 && !Revolver.destinationRectangle.Contains(new Point((int)ToutchPos.X, (int)ToutchPos.Y)))
+                        else if (bullet == 0 && !Revolver.destinationRectangle.Contains(new Point((int)touchPos.X, (int)touchPos.Y)))
                         {
                             Revolver.misfire.Play();
                         }
@@ -1145,7 +1145,7 @@ namespace Blood_West_Tom_Revenge
 
             // The HUD count adds the loaded rounds to the reserve, so reloading does not change
             // the number shown.
-            spriteBatch.DrawString(font, strBullets + (Revolver.maxbullets + bullet).ToString(), new Vector2(450, 425), colorHUD);
+            spriteBatch.DrawString(font, strBullets + (Revolver.reservebullets + bullet).ToString(), new Vector2(450, 425), colorHUD);
            
             baraban.Draw(spriteBatch);
 
@@ -1261,7 +1261,7 @@ namespace Blood_West_Tom_Revenge
             lifes = 1;
             bullet = 5;
             // The reserve goes back to 10 rounds with 5 loaded.
-            Revolver.maxbullets = 10;
+            Revolver.reservebullets = 10;
             died = false;
             killhostage = false;
             Enemy.Restart();

@@ -14,7 +14,7 @@ namespace Blood_West_Tom_Revenge
         public static SoundEffectInstance reload;
 
         public static int bullet = 5;
-        public static int maxbullets = 10;
+        public static int reservebullets = 10;
 
         public static int currentFrame;
         public int totalFrames;

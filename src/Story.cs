@@ -122,7 +122,7 @@ namespace Blood_West_Tom_Revenge
             boxleft = 5;
             thespeed = 2;
             Game1.bullet = 5;
-            Revolver.maxbullets = 15;
+            Revolver.reservebullets = 15;
             lose = false;
             win = false;
 
@@ -201,7 +201,7 @@ namespace Blood_West_Tom_Revenge
                             Random random = new Random();
                             boss.bossrandpos = random.Next(0, 10);
                             Game1.bullet = 1;
-                            Revolver.maxbullets = 0;
+                            Revolver.reservebullets = 0;
                             Boss.bossposition = (new Random()).Next(1, 10);
                         }
                         chap2 = true;

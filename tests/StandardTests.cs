@@ -37,18 +37,18 @@ namespace Tests
             for (int i = 0; i < 5; i++)
                 Tap(760, 60);
             Assert.Equal(0, Game1.bullet);
-            Assert.Equal(10, Revolver.maxbullets);
+            Assert.Equal(10, Revolver.reservebullets);
 
             Tap(Revolver.destinationRectangle);
             Assert.Equal(5, Game1.bullet);
-            Assert.Equal(5, Revolver.maxbullets);
+            Assert.Equal(5, Revolver.reservebullets);
 
             // A reserve smaller than the empty chambers gives what it has.
             Game1.bullet = 0;
-            Revolver.maxbullets = 2;
+            Revolver.reservebullets = 2;
             Tap(Revolver.destinationRectangle);
             Assert.Equal(2, Game1.bullet);
-            Assert.Equal(0, Revolver.maxbullets);
+            Assert.Equal(0, Revolver.reservebullets);
         }
 
         static void BreakTheBox()
@@ -67,16 +67,16 @@ namespace Tests
         public void AShotBoxLeavesABonusThatATapTakesAndTheBoxReturns()
         {
             BreakTheBox();
-            int rounds = Revolver.maxbullets, lifes = Game1.lifes, score = Game1.score;
+            int rounds = Revolver.reservebullets, lifes = Game1.lifes, score = Game1.score;
             if (Box.ammoalive)
             {
                 Tap(Box.destinationRectangle2);
-                Assert.Equal(rounds + Box.ammobullets, Revolver.maxbullets);
+                Assert.Equal(rounds + Box.ammobullets, Revolver.reservebullets);
             }
             else if (Box.smallammoalive)
             {
                 Tap(Box.destinationRectangle5);
-                Assert.Equal(rounds + Box.smallammobullets, Revolver.maxbullets);
+                Assert.Equal(rounds + Box.smallammobullets, Revolver.reservebullets);
             }
             else if (Box.lifealive)
             {
