@@ -4,6 +4,7 @@ using System;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using System.Collections.Generic;
+using System.Threading;
 namespace Blood_West_Tom_Revenge
 {
     public class HightscoreTable
@@ -58,13 +59,18 @@ namespace Blood_West_Tom_Revenge
         {
             spriteBatch.DrawString(Game1.font2, DataBaseInfo ?? "", new Vector2(360, 380), Color.Green);
             spriteBatch.DrawString(Game1.font2, DataBaseMsg2 ?? "", new Vector2(360, 380), Color.Red);
-            if (rows > 0 && tableloaded == true)
-                for (int i = 0; i < rows; i++)
-                {
-                    spriteBatch.DrawString(Game1.font2, (i + 1).ToString(), new Vector2(210, 190 + 20 * i), Color.White);
-                    spriteBatch.DrawString(Game1.font2, name2[i], new Vector2(335, 190 + 20 * i), Color.White);
-                    spriteBatch.DrawString(Game1.font2, maxscores[i].ToString(), new Vector2(500, 190 + 20 * i), Color.White);
-                }
+            // A load on its worker thread holds the table; its rows are drawn once it is done.
+            if (Monitor.TryEnter(this))
+            {
+                if (rows > 0 && tableloaded == true)
+                    for (int i = 0; i < rows; i++)
+                    {
+                        spriteBatch.DrawString(Game1.font2, (i + 1).ToString(), new Vector2(210, 190 + 20 * i), Color.White);
+                        spriteBatch.DrawString(Game1.font2, name2[i], new Vector2(335, 190 + 20 * i), Color.White);
+                        spriteBatch.DrawString(Game1.font2, maxscores[i].ToString(), new Vector2(500, 190 + 20 * i), Color.White);
+                    }
+                Monitor.Exit(this);
+            }
             if (ChosenTable != "")
                 spriteBatch.Draw(switchbuttex, switchrect, Color.White);
         }
@@ -121,6 +127,8 @@ namespace Blood_West_Tom_Revenge
 
         public void LoadTable(string tablename)
         {
+            // One load at a time, and none while Draw reads the lists.
+            Monitor.Enter(this);
             tableloaded = false;
             int y = 0;
             id = new List<int>();
@@ -237,6 +245,7 @@ namespace Blood_West_Tom_Revenge
                 switchrect = new Rectangle(520, 112, 130, switchbuttex.Height);
             }
             Game1.showloading = false;
+            Monitor.Exit(this);
         }
 
 
@@ -271,8 +280,11 @@ namespace Blood_West_Tom_Revenge
 
                     // From here rows counts the users, not the shown top list, so that list is not
                     // drawn until a table is loaded again.
-                    tableloaded = false;
-                    rows = y;
+                    lock (this)
+                    {
+                        tableloaded = false;
+                        rows = y;
+                    }
                 }
                 catch (MySqlException)
                 {
